@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using namecard3.Properties;
+using Xunit;
+
+// One UI thread at a time, and one set of user settings.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs a form modally on its own UI thread, as the program does, and drives it step by step from
+// a timer: each step runs on every tick until it returns true. Message boxes are closed as they
+// open and their captions kept in order.
+public sealed class Ui
+{
+    public Form Form;
+    public DialogResult Result;
+    public readonly List<string> Captions = new List<string>();
+
+    public static Ui Run(Func<Form> create, params Func<Ui, bool>[] steps)
+    {
+        var ui = new Ui();
+        var thread = new Thread(() =>
+        {
+            ui.Form = create();
+            int step = 0;
+            DateTime end = DateTime.Now.AddSeconds(30);
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    ui.Captions.Add(box.Text);
+                    box.Close();
+                }
+                if (step < steps.Length && steps[step](ui)) step++;
+                if (DateTime.Now > end)
+                {
+                    timer.Stop();
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToList()) open.Close();
+                }
+            };
+            timer.Start();
+            ui.Result = ui.Form.ShowDialog();
+            timer.Dispose();
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        thread.Join();
+        return ui;
+    }
+
+    public static T Get<T>(Form form, string name) where T : Control
+    {
+        return (T)form.Controls.Find(name, true).Single();
+    }
+
+    // A click as the user makes it, posted so that the step returns before a dialog opens.
+    public static bool Click(Form form, string name)
+    {
+        Control control = Get<Control>(form, name);
+        MethodInfo onClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+        form.BeginInvoke(new Action(() => onClick.Invoke(control, new object[] { EventArgs.Empty })));
+        return true;
+    }
+
+    public static Form Open(string caption)
+    {
+        return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == caption);
+    }
+
+    // Types into the InputBox with this caption and presses OK, once it is open.
+    public static bool Answer(string caption, string text)
+    {
+        Form box = Open(caption);
+        if (box == null) return false;
+        box.Controls.OfType<TextBox>().Single().Text = text;
+        box.BeginInvoke(new Action(box.AcceptButton.PerformClick));
+        return true;
+    }
+
+    public static void SaveSettings(string id, string encryptedPassword, bool autoLogin)
+    {
+        Settings.Default.SavedUserID = id;
+        Settings.Default.SavedUserPassword = encryptedPassword;
+        Settings.Default.AutoLogin = autoLogin;
+        Settings.Default.Save();
+    }
+}
