@@ -19,7 +19,11 @@ namespace Namecard3
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Login());
+            // 로그인 창이 닫히면 프로그램이 끝납니다. (로그인 뒤의 메인 창은 이 코드에 없습니다)
+            using (var login = new Login())
+            {
+                login.ShowDialog();
+            }
         }
     }
 }
