@@ -6,6 +6,11 @@ using Xunit;
 
 public class StartTests
 {
+    public StartTests()
+    {
+        Ui.ResetSettings();
+    }
+
     [Fact]
     public void LoginOpensWithItsFields_AndItsRegisterButtonOpensRegisterForm()
     {

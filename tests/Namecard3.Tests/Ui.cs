@@ -1,16 +1,18 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Namecard3;
 using namecard3.Properties;
 using Xunit;
 
 // One UI thread at a time, and one set of user settings.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Runs a form modally on its own UI thread, as the program does, and drives it step by step from
+// Runs a form modally on the UI thread, as the program does, and drives it step by step from
 // a timer: each step runs on every tick until it returns true. Message boxes are closed as they
 // open and their captions kept in order.
 public sealed class Ui
@@ -19,15 +21,50 @@ public sealed class Ui
     public DialogResult Result;
     public readonly List<string> Captions = new List<string>();
 
+    // Mono posts every await's continuation to the first thread that made a form, so all forms
+    // share one UI thread, as in the program.
+    private static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+
+    static Ui()
+    {
+        var thread = new Thread(() =>
+        {
+            foreach (Action action in uiWork.GetConsumingEnumerable()) action();
+        });
+        thread.IsBackground = true;
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+    }
+
     public static Ui Run(Func<Form> create, params Func<Ui, bool>[] steps)
     {
         var ui = new Ui();
-        var thread = new Thread(() =>
+        Exception error = null;
+        var done = new ManualResetEventSlim();
+        uiWork.Add(() =>
         {
-            ui.Form = create();
-            int step = 0;
-            DateTime end = DateTime.Now.AddSeconds(30);
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            try
+            {
+                ui.Form = create();
+                ui.Result = ShowDialog(ui, steps);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+            done.Set();
+        });
+        if (!done.Wait(TimeSpan.FromSeconds(60))) throw new TimeoutException("the UI thread is stuck");
+        if (error != null) throw error;
+        return ui;
+    }
+
+    private static DialogResult ShowDialog(Ui ui, Func<Ui, bool>[] steps)
+    {
+        int step = 0;
+        DateTime end = DateTime.Now.AddSeconds(30);
+        using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+        {
             timer.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
@@ -43,13 +80,14 @@ public sealed class Ui
                 }
             };
             timer.Start();
-            ui.Result = ui.Form.ShowDialog();
-            timer.Dispose();
-        });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        thread.Join();
-        return ui;
+            return ui.Form.ShowDialog();
+        }
+    }
+
+    public void AssertLoggedIn(string id)
+    {
+        Assert.Equal(DialogResult.OK, Result);
+        Assert.Equal(id, ((Login)Form).LoggedInUserID);
     }
 
     public static T Get<T>(Form form, string name) where T : Control
@@ -81,11 +119,12 @@ public sealed class Ui
         return true;
     }
 
-    public static void SaveSettings(string id, string encryptedPassword, bool autoLogin)
+    // Nothing remembered, as at a first start.
+    public static void ResetSettings()
     {
-        Settings.Default.SavedUserID = id;
-        Settings.Default.SavedUserPassword = encryptedPassword;
-        Settings.Default.AutoLogin = autoLogin;
+        Settings.Default.SavedUserID = "";
+        Settings.Default.SavedUserPassword = "";
+        Settings.Default.AutoLogin = false;
         Settings.Default.Save();
     }
 }

@@ -1,0 +1,98 @@
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Namecard3;
+using namecard3.Properties;
+using Xunit;
+
+[Collection("server")]
+public class LoginTests
+{
+    private const string Password = "secret1";
+    private readonly StubServer server;
+
+    public LoginTests(StubServer server)
+    {
+        this.server = server;
+        Ui.ResetSettings();
+    }
+
+    private static bool TypeAndLogIn(Form login, string id, string password)
+    {
+        Ui.Get<TextBox>(login, "txt_Login_ID").Text = id;
+        Ui.Get<TextBox>(login, "txt_Login_Password").Text = password;
+        return Ui.Click(login, "btn_Login");
+    }
+
+    [Fact]
+    public void Login_WithRemember_SetsTheUser_AndTheNextWindowShowsTheIdAndPassword()
+    {
+        string id = StubServer.NewUser(Password);
+
+        Ui.Run(() => new Login(), u =>
+        {
+            Ui.Get<CheckBox>(u.Form, "checkBox1").Checked = true;
+            return TypeAndLogIn(u.Form, id, Password);
+        }).AssertLoggedIn(id);
+
+        string shownId = null, shownPassword = null;
+        Ui next = Ui.Run(() => new Login(), u =>
+        {
+            shownId = Ui.Get<TextBox>(u.Form, "txt_Login_ID").Text;
+            shownPassword = Ui.Get<TextBox>(u.Form, "txt_Login_Password").Text;
+            u.Form.Close();
+            return true;
+        });
+
+        Assert.Equal(Password, ((Login)next.Form).CallDecrypt(Settings.Default.SavedUserPassword));
+        Assert.Equal(id, shownId);
+        Assert.Equal(Password, shownPassword);
+    }
+
+    [Fact]
+    public void Register_ThroughRegisterForm_ThenThatUserLogsIn()
+    {
+        string id = "r" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        Ui ui = Ui.Run(() => new Login(),
+            u => Ui.Click(u.Form, "btn_GoToRegister"),
+            u =>
+            {
+                Form register = Ui.Open("RegisterForm");
+                if (register == null) return false;
+                Ui.Get<TextBox>(register, "txt_Reg_ID").Text = id;
+                Ui.Get<TextBox>(register, "txt_Reg_Password").Text = Password;
+                Ui.Get<TextBox>(register, "txt_Reg_PasswordConfirm").Text = Password;
+                Ui.Get<TextBox>(register, "txt_Reg_Name").Text = "김철수";
+                Ui.Get<TextBox>(register, "txt_Reg_Email").Text = id + "@example.com";
+                Ui.Get<TextBox>(register, "txt_Reg_HintAnswer").Text = "보물";
+                return Ui.Click(register, "btn_Register");
+            },
+            u => u.Form.Visible && TypeAndLogIn(u.Form, id, Password));
+
+        Assert.Equal(new[] { "성공", "알림" }, ui.Captions);
+        ui.AssertLoggedIn(id);
+        Assert.Equal("김철수", ((Login)ui.Form).LoggedInUserName);
+    }
+
+    [Fact]
+    public async Task FindPassword_TheTemporaryPasswordLogsIn()
+    {
+        string id = StubServer.NewUser(Password);
+
+        Ui ui = Ui.Run(() => new Login(),
+            u => Ui.Click(u.Form, "link_FindPassword"),
+            u => Ui.Answer("비밀번호 찾기 (1/3)", id + "@example.com"),
+            u => Ui.Answer("비밀번호 찾기 (2/3)", "김치"),
+            u =>
+            {
+                if (u.Captions.Count == 0) return false;
+                u.Form.Close();
+                return true;
+            });
+
+        Assert.Equal(new[] { "성공" }, ui.Captions);
+        string temporary = server.TemporaryPasswordOf(id);
+        Assert.True((await ApiService.LoginAsync(id, temporary)).success);
+        Assert.False((await ApiService.LoginAsync(id, Password)).success);
+    }
+}
