@@ -105,6 +105,7 @@ namespace Namecard3
         {
             InitializeComponent();
             this.Load += new EventHandler(LoginForm_Load);
+            this.Shown += new EventHandler(LoginForm_Shown);
             // Enter in either text box runs btn_Login_Click.
             this.AcceptButton = this.btn_Login;
         }
@@ -146,6 +147,15 @@ namespace Namecard3
             catch (Exception)
             {
                 // 설정 값이 비정상일 경우 무시
+            }
+        }
+
+        // 자동 로그인: 저장된 설정으로 ID와 비밀번호가 채워져 있으면 처음 표시된 직후 한 번 로그인
+        private void LoginForm_Shown(object sender, EventArgs e)
+        {
+            if (chk_AutoLogin.Checked && !string.IsNullOrEmpty(txt_Login_ID.Text) && !string.IsNullOrEmpty(txt_Login_Password.Text))
+            {
+                btn_Login_Click(btn_Login, EventArgs.Empty);
             }
         }
 

@@ -95,4 +95,51 @@ public class LoginTests
         Assert.True((await ApiService.LoginAsync(id, temporary)).success);
         Assert.False((await ApiService.LoginAsync(id, Password)).success);
     }
+
+    // Logs in once from the window with 자동로그인 ticked, as before a restart.
+    private static void LogInWithAutoLogin(string id)
+    {
+        Ui.Run(() => new Login(), u =>
+        {
+            Ui.Get<CheckBox>(u.Form, "chk_AutoLogin").Checked = true;
+            return TypeAndLogIn(u.Form, id, Password);
+        }).AssertLoggedIn(id);
+    }
+
+    [Fact]
+    public void AutoLogin_TheNextWindowLogsInWithoutAClick()
+    {
+        string id = StubServer.NewUser(Password);
+        LogInWithAutoLogin(id);
+
+        Ui.Run(() => new Login()).AssertLoggedIn(id);
+    }
+
+    [Fact]
+    public async Task AutoLogin_ThatFails_ShowsTheFailureAndTurnsAutoLoginOff()
+    {
+        string id = StubServer.NewUser(Password);
+        LogInWithAutoLogin(id);
+        await ApiService.ChangeMyPasswordAsync(id, Password, "changedElsewhere");
+
+        bool autoLoginTicked = true;
+        string password = null;
+        Ui ui = Ui.Run(() => new Login(), u =>
+        {
+            // The window is enabled again once the failed login has run to its end.
+            if (u.Captions.Count == 0 || !u.Form.Enabled) return false;
+            autoLoginTicked = Ui.Get<CheckBox>(u.Form, "chk_AutoLogin").Checked;
+            password = Ui.Get<TextBox>(u.Form, "txt_Login_Password").Text;
+            u.Form.Close();
+            return true;
+        });
+
+        Assert.Equal(new[] { "로그인 실패" }, ui.Captions);
+        Assert.NotEqual(DialogResult.OK, ui.Result);
+        Assert.False(autoLoginTicked);
+        Assert.Equal("", password);
+        Assert.False(Settings.Default.AutoLogin);
+        Assert.Equal("", Settings.Default.SavedUserPassword);
+        Assert.Equal(id, Settings.Default.SavedUserID);
+    }
 }
