@@ -6,10 +6,6 @@ public class ApiServiceTests
 {
     private const string Password = "secret1";
 
-    public ApiServiceTests(StubServer server)
-    {
-    }
-
     [Fact]
     public async Task Points_OfANewUserAreZero()
     {

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Namecard3;
 using namecard3.Properties;
 using Xunit;
 
@@ -28,14 +27,17 @@ public class LoginTests
     {
         string id = StubServer.NewUser(Password);
 
-        Ui.Run(() => new Login(), u =>
+        Ui ui = Ui.Run(u =>
         {
             Ui.Get<CheckBox>(u.Form, "checkBox1").Checked = true;
             return TypeAndLogIn(u.Form, id, Password);
-        }).AssertLoggedIn(id);
+        });
+        ui.AssertLoggedIn(id);
+        Assert.Equal("홍길동", ui.Form.LoggedInUserName);
+        Assert.Equal("normal", ui.Form.LoggedInUserType);
 
         string shownId = null, shownPassword = null;
-        Ui next = Ui.Run(() => new Login(), u =>
+        Ui next = Ui.Run(u =>
         {
             shownId = Ui.Get<TextBox>(u.Form, "txt_Login_ID").Text;
             shownPassword = Ui.Get<TextBox>(u.Form, "txt_Login_Password").Text;
@@ -43,7 +45,7 @@ public class LoginTests
             return true;
         });
 
-        Assert.Equal(Password, ((Login)next.Form).CallDecrypt(Settings.Default.SavedUserPassword));
+        Assert.Equal(Password, next.Form.CallDecrypt(Settings.Default.SavedUserPassword));
         Assert.Equal(id, shownId);
         Assert.Equal(Password, shownPassword);
     }
@@ -53,7 +55,7 @@ public class LoginTests
     {
         string id = "r" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        Ui ui = Ui.Run(() => new Login(),
+        Ui ui = Ui.Run(
             u => Ui.Click(u.Form, "btn_GoToRegister"),
             u =>
             {
@@ -71,7 +73,7 @@ public class LoginTests
 
         Assert.Equal(new[] { "성공", "알림" }, ui.Captions);
         ui.AssertLoggedIn(id);
-        Assert.Equal("김철수", ((Login)ui.Form).LoggedInUserName);
+        Assert.Equal("김철수", ui.Form.LoggedInUserName);
     }
 
     [Fact]
@@ -79,7 +81,7 @@ public class LoginTests
     {
         string id = StubServer.NewUser(Password);
 
-        Ui ui = Ui.Run(() => new Login(),
+        Ui ui = Ui.Run(
             u => Ui.Click(u.Form, "link_FindPassword"),
             u => Ui.Answer("비밀번호 찾기 (1/3)", id + "@example.com"),
             u => Ui.Answer("비밀번호 찾기 (2/3)", "김치"),
@@ -99,7 +101,7 @@ public class LoginTests
     // Logs in once from the window with 자동로그인 ticked, as before a restart.
     private static void LogInWithAutoLogin(string id)
     {
-        Ui.Run(() => new Login(), u =>
+        Ui.Run(u =>
         {
             Ui.Get<CheckBox>(u.Form, "chk_AutoLogin").Checked = true;
             return TypeAndLogIn(u.Form, id, Password);
@@ -112,7 +114,7 @@ public class LoginTests
         string id = StubServer.NewUser(Password);
         LogInWithAutoLogin(id);
 
-        Ui.Run(() => new Login()).AssertLoggedIn(id);
+        Ui.Run().AssertLoggedIn(id);
     }
 
     [Fact]
@@ -124,7 +126,7 @@ public class LoginTests
 
         bool autoLoginTicked = true;
         string password = null;
-        Ui ui = Ui.Run(() => new Login(), u =>
+        Ui ui = Ui.Run(u =>
         {
             // The window is enabled again once the failed login has run to its end.
             if (u.Captions.Count == 0 || !u.Form.Enabled) return false;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Namecard3;
 using Xunit;
 
 public class StartTests
@@ -17,7 +16,7 @@ public class StartTests
         bool fieldsShown = false;
         List<string> hints = null;
 
-        Ui ui = Ui.Run(() => new Login(),
+        Ui ui = Ui.Run(
             u =>
             {
                 fieldsShown = new[] { "txt_Login_ID", "txt_Login_Password", "checkBox1", "chk_AutoLogin", "btn_Login", "link_FindPassword" }

@@ -12,12 +12,12 @@ using Xunit;
 // One UI thread at a time, and one set of user settings.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Runs a form modally on the UI thread, as the program does, and drives it step by step from
+// Runs a Login window modally on the UI thread, as the program does, and drives it step by step from
 // a timer: each step runs on every tick until it returns true. Message boxes are closed as they
 // open and their captions kept in order.
 public sealed class Ui
 {
-    public Form Form;
+    public Login Form;
     public DialogResult Result;
     public readonly List<string> Captions = new List<string>();
 
@@ -36,7 +36,7 @@ public sealed class Ui
         thread.Start();
     }
 
-    public static Ui Run(Func<Form> create, params Func<Ui, bool>[] steps)
+    public static Ui Run(params Func<Ui, bool>[] steps)
     {
         var ui = new Ui();
         Exception error = null;
@@ -45,7 +45,7 @@ public sealed class Ui
         {
             try
             {
-                ui.Form = create();
+                ui.Form = new Login();
                 ui.Result = ShowDialog(ui, steps);
             }
             catch (Exception ex)
@@ -87,7 +87,7 @@ public sealed class Ui
     public void AssertLoggedIn(string id)
     {
         Assert.Equal(DialogResult.OK, Result);
-        Assert.Equal(id, ((Login)Form).LoggedInUserID);
+        Assert.Equal(id, Form.LoggedInUserID);
     }
 
     public static T Get<T>(Form form, string name) where T : Control
