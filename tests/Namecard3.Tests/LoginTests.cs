@@ -53,7 +53,7 @@ public class LoginTests
     [Fact]
     public void Register_ThroughRegisterForm_ThenThatUserLogsIn()
     {
-        string id = "r" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        string id = StubServer.NewId();
 
         Ui ui = Ui.Run(
             u => Ui.Click(u.Form, "btn_GoToRegister"),

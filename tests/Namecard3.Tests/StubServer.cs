@@ -63,10 +63,16 @@ public sealed class StubServer : IDisposable
         }
     }
 
+    // An ID that no user of this server has yet.
+    public static string NewId()
+    {
+        return "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+    }
+
     // Registers a new user through ApiService, with the e-mail ID@example.com and the hint answer 김치.
     public static string NewUser(string password)
     {
-        string id = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        string id = NewId();
         var (success, message) = ApiService.RegisterAsync(id, password, "010-1234-5678", id + "@example.com", "상호", "홍길동",
             "가장 좋아하는 음식은?", "김치", "").GetAwaiter().GetResult();
         Assert.True(success, message);
