@@ -470,15 +470,17 @@ public static class ApiService
         try
         {
             var body = new { userId = userId };
-            var req = new HttpRequestMessage(HttpMethod.Post, ServerBaseUrl.TrimEnd('/') + path)
+            using (var req = new HttpRequestMessage(HttpMethod.Post, ServerBaseUrl.TrimEnd('/') + path)
             {
                 Content = ToJsonContent(body)
-            };
+            })
             // This call passes no CancellationToken, so with the shared client's infinite timeout
             // it can wait as long as the connection stays open. Any exception is swallowed and
             // reported as false, so sign-out flows continue regardless of the server.
-            var res = await http.PostAsync(req.RequestUri, req.Content).ConfigureAwait(false);
-            return res.IsSuccessStatusCode;
+            using (var res = await http.PostAsync(req.RequestUri, req.Content).ConfigureAwait(false))
+            {
+                return res.IsSuccessStatusCode;
+            }
         }
         catch
         {
