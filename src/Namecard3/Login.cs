@@ -463,7 +463,7 @@ namespace Namecard3
         // 회원가입 폼 멤버 변수
         private ComboBox cmb_Reg_Hint;
         private Label label10;
-        private Button btn_Cance;
+        private Button btn_Cancel;
         private Button btn_Register;
         private TextBox txt_Reg_HintAnswer;
         private Label label9;
@@ -584,7 +584,7 @@ namespace Namecard3
             ComponentResourceManager resources = new ComponentResourceManager(typeof(RegisterForm));
             this.cmb_Reg_Hint = new ComboBox();
             this.label10 = new Label();
-            this.btn_Cance = new Button();
+            this.btn_Cancel = new Button();
             this.btn_Register = new Button();
             this.txt_Reg_HintAnswer = new TextBox();
             this.label9 = new Label();
@@ -622,16 +622,16 @@ namespace Namecard3
             this.label10.TabIndex = 41;
             this.label10.Text = "누리소프트에 가입하기 위해 아래 내용을 빠짐없이 입력해주세요";
             // 
-            // btn_Cance
+            // btn_Cancel
             // 
-            this.btn_Cance.BackColor = Color.LightCoral;
-            this.btn_Cance.Location = new Point(275, 304);
-            this.btn_Cance.Name = "btn_Cance";
-            this.btn_Cance.Size = new Size(75, 34);
-            this.btn_Cance.TabIndex = 40;
-            this.btn_Cance.Text = "취소";
-            this.btn_Cance.UseVisualStyleBackColor = false;
-            this.btn_Cance.Click += new EventHandler(this.btn_Cancel_Click);
+            this.btn_Cancel.BackColor = Color.LightCoral;
+            this.btn_Cancel.Location = new Point(275, 304);
+            this.btn_Cancel.Name = "btn_Cancel";
+            this.btn_Cancel.Size = new Size(75, 34);
+            this.btn_Cancel.TabIndex = 40;
+            this.btn_Cancel.Text = "취소";
+            this.btn_Cancel.UseVisualStyleBackColor = false;
+            this.btn_Cancel.Click += new EventHandler(this.btn_Cancel_Click);
             // 
             // btn_Register
             // 
@@ -790,7 +790,7 @@ namespace Namecard3
             this.ClientSize = new Size(383, 350);
             this.Controls.Add(this.cmb_Reg_Hint);
             this.Controls.Add(this.label10);
-            this.Controls.Add(this.btn_Cance);
+            this.Controls.Add(this.btn_Cancel);
             this.Controls.Add(this.btn_Register);
             this.Controls.Add(this.txt_Reg_HintAnswer);
             this.Controls.Add(this.label9);

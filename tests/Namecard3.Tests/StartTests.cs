@@ -28,7 +28,7 @@ public class StartTests
                 Form register = Ui.Open("RegisterForm");
                 if (register == null) return false;
                 hints = Ui.Get<ComboBox>(register, "cmb_Reg_Hint").Items.Cast<object>().Select(item => item.ToString()).ToList();
-                return Ui.Click(register, "btn_Cance");
+                return Ui.Click(register, "btn_Cancel");
             },
             u =>
             {
