@@ -79,7 +79,7 @@ namespace Namecard3
         private Button btn_Login;
         private Button btn_GoToRegister;
         private Label link_FindPassword;
-        private CheckBox checkBox1; // ID/PW 기억하기
+        private CheckBox chk_Remember; // ID/PW 기억하기
         private TextBox txt_Login_Password;
         private Label label2;
         private TextBox txt_Login_ID;
@@ -116,20 +116,20 @@ namespace Namecard3
             try
             {
                 // Auto-login is restored first. Ticking it fires chk_AutoLogin_CheckedChanged,
-                // which ticks checkBox1. The branch below then unticks checkBox1 again if no ID is
+                // which ticks chk_Remember. The branch below then unticks chk_Remember again if no ID is
                 // saved.
                 chk_AutoLogin.Checked = Settings.Default.AutoLogin;
 
                 if (!string.IsNullOrEmpty(Settings.Default.SavedUserID))
                 {
                     txt_Login_ID.Text = Settings.Default.SavedUserID;
-                    checkBox1.Checked = true;
+                    chk_Remember.Checked = true;
 
                     txt_Login_Password.Select();
                 }
                 else
                 {
-                    checkBox1.Checked = false;
+                    chk_Remember.Checked = false;
                 }
 
                 if (!string.IsNullOrEmpty(Settings.Default.SavedUserPassword))
@@ -198,7 +198,7 @@ namespace Namecard3
                 // the saved ID and password as they were unless the auto-login reset below runs.
                 if (success && userInfo != null)
                 {
-                    if (checkBox1.Checked)
+                    if (chk_Remember.Checked)
                     {
                         Settings.Default.SavedUserID = id;
                         Settings.Default.SavedUserPassword = Encrypt(password);
@@ -211,7 +211,7 @@ namespace Namecard3
                         Settings.Default.SavedUserPassword = "";
                     }
 
-                    // checkBox1 can be unticked after auto-login is ticked, so AutoLogin may be
+                    // chk_Remember can be unticked after auto-login is ticked, so AutoLogin may be
                     // saved true while the ID and password are cleared.
                     Settings.Default.AutoLogin = chk_AutoLogin.Checked;
                     Settings.Default.Save();
@@ -315,7 +315,7 @@ namespace Namecard3
             if (chk_AutoLogin.Checked)
             {
                 // This link is one-way: unticking auto-login does not untick remember.
-                checkBox1.Checked = true;
+                chk_Remember.Checked = true;
             }
         }
 
@@ -334,7 +334,7 @@ namespace Namecard3
             this.btn_Login = new Button();
             this.btn_GoToRegister = new Button();
             this.link_FindPassword = new Label();
-            this.checkBox1 = new CheckBox();
+            this.chk_Remember = new CheckBox();
             this.txt_Login_Password = new TextBox();
             this.label2 = new Label();
             this.txt_Login_ID = new TextBox();
@@ -378,15 +378,15 @@ namespace Namecard3
             this.link_FindPassword.Text = "패스워드 찾기";
             this.link_FindPassword.Click += new EventHandler(this.link_FindPassword_Click);
             // 
-            // checkBox1
+            // chk_Remember
             // 
-            this.checkBox1.AutoSize = true;
-            this.checkBox1.Location = new Point(110, 79);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new Size(87, 16);
-            this.checkBox1.TabIndex = 12;
-            this.checkBox1.Text = "ID/PW 기억";
-            this.checkBox1.UseVisualStyleBackColor = true;
+            this.chk_Remember.AutoSize = true;
+            this.chk_Remember.Location = new Point(110, 79);
+            this.chk_Remember.Name = "chk_Remember";
+            this.chk_Remember.Size = new Size(87, 16);
+            this.chk_Remember.TabIndex = 12;
+            this.chk_Remember.Text = "ID/PW 기억";
+            this.chk_Remember.UseVisualStyleBackColor = true;
             // 
             // txt_Login_Password
             // 
@@ -441,7 +441,7 @@ namespace Namecard3
             this.Controls.Add(this.btn_Login);
             this.Controls.Add(this.btn_GoToRegister);
             this.Controls.Add(this.link_FindPassword);
-            this.Controls.Add(this.checkBox1);
+            this.Controls.Add(this.chk_Remember);
             this.Controls.Add(this.txt_Login_Password);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.txt_Login_ID);

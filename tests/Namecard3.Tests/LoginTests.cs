@@ -29,7 +29,7 @@ public class LoginTests
 
         Ui ui = Ui.Run(u =>
         {
-            Ui.Get<CheckBox>(u.Form, "checkBox1").Checked = true;
+            Ui.Get<CheckBox>(u.Form, "chk_Remember").Checked = true;
             return TypeAndLogIn(u.Form, id, Password);
         });
         ui.AssertLoggedIn(id);

@@ -19,7 +19,7 @@ public class StartTests
         Ui ui = Ui.Run(
             u =>
             {
-                fieldsShown = new[] { "txt_Login_ID", "txt_Login_Password", "checkBox1", "chk_AutoLogin", "btn_Login", "link_FindPassword" }
+                fieldsShown = new[] { "txt_Login_ID", "txt_Login_Password", "chk_Remember", "chk_AutoLogin", "btn_Login", "link_FindPassword" }
                     .All(name => Ui.Get<Control>(u.Form, name).Visible);
                 return Ui.Click(u.Form, "btn_GoToRegister");
             },
