@@ -517,7 +517,7 @@ namespace Namecard3
             // below then rejects.
             string hintQuestion = cmb_Reg_Hint.SelectedItem?.ToString() ?? "";
             string hintAnswer = txt_Reg_HintAnswer.Text.Trim();
-            string clientHint = "";
+            string bigo = "";
 
             // The ID is trimmed but the password is not. A password made only of spaces is
             // rejected.
@@ -544,7 +544,7 @@ namespace Namecard3
             btn_Register.Text = "등록 중...";
 
             // ApiService 사용
-            var (success, message) = await ApiService.RegisterAsync(id, password, hp, email, sangho, name, hintQuestion, hintAnswer, clientHint);
+            var (success, message) = await ApiService.RegisterAsync(id, password, hp, email, sangho, name, hintQuestion, hintAnswer, bigo);
 
             this.Enabled = true;
             btn_Register.Text = "회원가입";
