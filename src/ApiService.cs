@@ -564,8 +564,7 @@ public static class ApiService
         using (HttpResponseMessage res = await http.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, token).ConfigureAwait(false))
         {
             res.EnsureSuccessStatusCode();
-            var data = await ReadAsJsonAsync<T>(res).ConfigureAwait(false);
-            return data;
+            return await ReadAsJsonAsync<T>(res).ConfigureAwait(false);
         }
     }
 }
