@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json;
-using Namecard3;
 using namecard3.Properties;
 // 데이터 보호 암호화 네임스페이스
 using System.Security.Cryptography;
